@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Spinner2 : MonoBehaviour {
+	public float spinspeed;
+	
+	private Vector3 spinv = new Vector3();
+	private Transform circle;
+	// Use this for initialization
+	void Start () {
+		circle = transform.FindChild("Cube");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// This spins the "Cube" child around its local y at spinspeed degrees per second.
+		spinv.y = Time.deltaTime * spinspeed;
+		circle.Rotate ( spinv );
+	}
+}
