@@ -9,7 +9,8 @@ using UnityEngine;
 /// </summary>
 public static class Host {
 	public static void Main (string[] args) {
-		Start(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "ball-puzzle-prefs.txt"));
+		PlayerPrefs.UseFile(args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "ball-puzzle-prefs.txt"));
+		Load(0);
 		int printed = 0;
 		string line = "";
 		while (line != null) {
@@ -22,15 +23,13 @@ public static class Host {
 		}
 	}
 
-	public static void Start (string prefsFile) {
+	public static void Load (int scene) {
 		Scenes.Register();
-		PlayerPrefs.UseFile(prefsFile);
-		Application.LoadLevel(0);
-		Engine.Frame();
+		Engine.LoadScene(scene);
 	}
 
 	// An object's name, or a path from an object ("spinner/circle/pump/trigger"); active ones first.
-	static GameObject Find (string path) {
+	public static GameObject Find (string path) {
 		string[] parts = path.Split(new[] { '/' }, 2);
 		GameObject g = GameObject.Find(parts[0]) ?? Engine.objects.Find(o => o.name == parts[0]);
 		Transform t = g == null || parts.Length == 1 ? g?.transform : g.transform.FindChild(parts[1]);

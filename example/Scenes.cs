@@ -173,7 +173,7 @@ public static class Scenes {
 		game.positions = kinds.Length;
 		game.currentobjects = new GameObject[kinds.Length];
 		for (int i = 0; i < kinds.Length; i++) {
-			Obj("CamPos" + (i + 1), level, 6 * i, -2 * i, -10);
+			Obj("CamPos" + (i + 1), level, 6 * i + 1, 1 - 2 * i, -10);
 			Obj("Drop" + (i + 1), level, 6 * i, -2 * i - 4);
 			GameObject c = game.currentobjects[i] = Obj(kinds[i], level, 6 * i, -2 * i);
 			Contraption(c);

@@ -287,15 +287,15 @@ namespace UnityEngine {
 			Input.keysDown.Clear();
 			Input.keysUp.Clear();
 			if (pendingScene >= 0)
-				LoadScene();
+				LoadScene(pendingScene);
 		}
 
 		static T[] Live<T> () where T : Component {
 			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
 
-		static void LoadScene () {
-			int index = pendingScene;
+		// The old scene goes, with its coroutines; scene index is built in its place.
+		public static void LoadScene (int index) {
 			pendingScene = -1;
 			foreach (GameObject g in objects) {
 				g.destroyed = true;
