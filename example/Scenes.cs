@@ -174,7 +174,8 @@ public static class Scenes {
 		game.currentobjects = new GameObject[kinds.Length];
 		for (int i = 0; i < kinds.Length; i++) {
 			Obj("CamPos" + (i + 1), level, 6 * i + 1, 1 - 2 * i, -10);
-			Obj("Drop" + (i + 1), level, 6 * i, -2 * i - 4);
+			// Below the finish too, so that only a ball lost off the level fails.
+			Obj("Drop" + (i + 1), level, 6 * i, -24 - 2 * i);
 			GameObject c = game.currentobjects[i] = Obj(kinds[i], level, 6 * i, -2 * i);
 			Contraption(c);
 			// The last five kinds hold the ball on no trigger of their own.
