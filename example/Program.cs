@@ -32,8 +32,10 @@ public static class Host {
 	public static GameObject Find (string path) {
 		string[] parts = path.Split(new[] { '/' }, 2);
 		GameObject g = GameObject.Find(parts[0]) ?? Engine.objects.Find(o => o.name == parts[0]);
-		Transform t = g == null || parts.Length == 1 ? g?.transform : g.transform.FindChild(parts[1]);
-		return t?.gameObject;
+		if (g == null || parts.Length == 1)
+			return g;
+		Transform t = g.transform.FindChild(parts[1]);
+		return t == null ? null : t.gameObject;
 	}
 
 	// Plays one command; gives what it has to say, if anything.

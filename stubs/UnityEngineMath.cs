@@ -13,7 +13,7 @@ namespace UnityEngine {
 		}
 
 		public override string ToString () {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y);
+			return string.Format(CultureInfo.InvariantCulture, "({0:F3}, {1:F3})", x, y);
 		}
 	}
 
@@ -65,7 +65,7 @@ namespace UnityEngine {
 		}
 
 		public override string ToString () {
-			return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
+			return string.Format(CultureInfo.InvariantCulture, "({0:F3}, {1:F3}, {2:F3})", x, y, z);
 		}
 	}
 
