@@ -309,7 +309,7 @@ namespace UnityEngine {
 		}
 
 		// Objects built here get their fields set first; then every active one gets Awake.
-		public static GameObject Build (Func<GameObject> build) {
+		internal static GameObject Build (Func<GameObject> build) {
 			int first = objects.Count;
 			building++;
 			GameObject root = build();
