@@ -159,7 +159,7 @@ namespace UnityEngine {
 			return t;
 		}
 
-		public IEnumerable<Transform> Children () {
+		internal IEnumerable<Transform> Children () {
 			return children.ToArray();
 		}
 
