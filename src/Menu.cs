@@ -216,7 +216,7 @@ public class Menu : MonoBehaviour {
 			go.GetComponent<TextMesh>().GetComponent<Renderer>().material = fntmat;
 			go.GetComponent<TextMesh>().text = txt;
 
-			float t = float.Parse(items[k,2]);
+			float t = float.Parse(items[k,2], System.Globalization.CultureInfo.InvariantCulture);
 			
 			// Per-language scale overrides as (language, item index 0=Play 1=Audio, scale). For
 			// example, Estonian Play uses 0.038 instead of 0.045.
@@ -224,7 +224,7 @@ public class Menu : MonoBehaviour {
 			
 			for(int i = 0; i< 3; i++){
 				if(PlayerPrefs.GetString ("language").Equals(sizes[i,0]) && k == int.Parse (sizes[i,1])){
-					t = float.Parse(sizes[i,2]);
+					t = float.Parse(sizes[i,2], System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			

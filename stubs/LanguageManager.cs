@@ -37,10 +37,14 @@ namespace SmartLocalization {
 			current = languages["en"];
 		}
 
-		// The system's language, supported or not; Chinese goes by the code the game's texts use.
+		// The system's language, supported or not; Chinese and Norwegian go by the codes the game's texts use.
 		public SmartCultureInfo GetSupportedSystemLanguage () {
 			string code = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
-			return new SmartCultureInfo { languageCode = code == "zh" ? "zh-CHS" : code };
+			if (code == "zh")
+				code = "zh-CHS";
+			else if (code == "nb" || code == "nn")
+				code = "no";
+			return new SmartCultureInfo { languageCode = code };
 		}
 
 		public bool IsLanguageSupported (string languageCode) {

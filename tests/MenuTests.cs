@@ -137,6 +137,7 @@ public class MenuTests : Play {
 		Start(0, "es-ES");
 		Assert.Equal("es", PlayerPrefs.GetString("language"));
 		Assert.Equal("Jugar", Text("Play"));
+		Assert.Equal(0.045f, Obj("Play").transform.localScale.x);
 		Start(0, "de-DE");
 		Assert.Equal("Jugar", Text("Play"));
 	}

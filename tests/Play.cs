@@ -29,7 +29,7 @@ public abstract class Play {
 	}
 
 	protected void Start (int scene, string culture = "") {
-		CultureInfo.CurrentUICulture = new CultureInfo(culture);
+		CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo(culture);
 		Host.Load(scene);
 		Engine.Frame();
 	}
