@@ -126,7 +126,7 @@ namespace UnityEngine {
 		// Plays until stopped: no clip has a length here.
 		public void Play () {
 			isPlaying = true;
-			Engine.Log("sound " + clip.name + (pitch != 1 ? " at pitch " + pitch : "") + (AudioListener.volume == 0 ? " (muted)" : ""));
+			Engine.Log("sound " + clip.name + (pitch != 1 ? " at pitch " + pitch.ToString(System.Globalization.CultureInfo.InvariantCulture) : "") + (AudioListener.volume == 0 ? " (muted)" : ""));
 		}
 
 		public void Stop () {
