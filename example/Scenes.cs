@@ -221,8 +221,6 @@ public static class Scenes {
 				arm.clockwise = true;
 			}
 			else {
-				// Both ends of the swing on the same side of 0, as Arm2 compares angles in 0..360.
-				Turn(handle, 0, 0, 10);
 				Arm2 arm2 = c.AddComponent<Arm2>();
 				arm2.spinspeed = 30;
 				arm2.limit2 = 60;
@@ -284,7 +282,7 @@ public static class Scenes {
 		cogs.AddComponent<CogSet>().ramp = ramp;
 		Obj("CogSet3", level, 22, -9).AddComponent<CogSet3>().ramp = ramp;
 		GameObject ramp2Object = Obj("Ramp2", level, 33, -12);
-		Turn(Obj("Pivot", ramp2Object), 0, 0, 10);
+		Obj("Pivot", ramp2Object);
 		Ramp2 ramp2 = ramp2Object.AddComponent<Ramp2>();
 		ramp2.spinspeed = 20;
 		ramp2.limit2 = 40;

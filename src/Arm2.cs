@@ -52,13 +52,13 @@ public class Arm2 : MonoBehaviour {
 			arm.Rotate(spinv);
 			if(clockwise)
 			{
-				if(arm.localEulerAngles.z > limit2){
+				if(Mathf.DeltaAngle(limit2, arm.localEulerAngles.z) > 0){
 					to = false;
 				}
 			}
 			else if(!clockwise)
 			{
-				if(arm.localEulerAngles.z < limit2){
+				if(Mathf.DeltaAngle(limit2, arm.localEulerAngles.z) < 0){
 					to = false;
 				}
 			}
@@ -70,13 +70,13 @@ public class Arm2 : MonoBehaviour {
 			spinv.z = Time.deltaTime * (-spinspeed);
 			arm.Rotate(spinv);
 			if(clockwise){
-				if(arm.localEulerAngles.z < limit1){
+				if(Mathf.DeltaAngle(limit1, arm.localEulerAngles.z) < 0){
 					to = true;
 				}
 			}
 			else if(!clockwise)
 			{
-				if(arm.localEulerAngles.z > limit1){
+				if(Mathf.DeltaAngle(limit1, arm.localEulerAngles.z) > 0){
 					to = true;
 				}
 			}

@@ -27,15 +27,15 @@ public class Ramp2 : MonoBehaviour {
 			spinv.z = Time.deltaTime * spinspeed;
 			pivot.Rotate ( spinv );
 			
-			// The comparisons use euler angles in the 0-360 range. Both limits must lie on the
-			// same side of the wrap, and clockwise must match spinspeed's sign.
+			// A limit is passed when the shortest turn from it changes sign, so the swing may cross 0
+			// but must stay under 180 degrees. clockwise must match spinspeed's sign.
 			if(clockwise){
-				if(pivot.localEulerAngles.z > limit2) { 
+				if(Mathf.DeltaAngle(limit2, pivot.localEulerAngles.z) > 0) { 
 					to = false;
 				}
 			}
 			else{
-				if(pivot.localEulerAngles.z < limit2) { 
+				if(Mathf.DeltaAngle(limit2, pivot.localEulerAngles.z) < 0) { 
 					to = false;
 				}
 			}
@@ -45,12 +45,12 @@ public class Ramp2 : MonoBehaviour {
 			pivot.Rotate ( spinv );
 			
 			if(clockwise){
-				if(pivot.localEulerAngles.z < limit1) { 
+				if(Mathf.DeltaAngle(limit1, pivot.localEulerAngles.z) < 0) { 
 					to = true;
 				}
 			}
 			else{
-				if(pivot.localEulerAngles.z > limit1) { 
+				if(Mathf.DeltaAngle(limit1, pivot.localEulerAngles.z) > 0) { 
 					to = true;
 				}
 			}

@@ -188,5 +188,11 @@ namespace UnityEngine {
 		public static float Clamp (float value, float min, float max) {
 			return value < min ? min : value > max ? max : value;
 		}
+
+		// The shortest turn from current to target, in -180..180 degrees.
+		public static float DeltaAngle (float current, float target) {
+			float d = (target - current) % 360;
+			return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+		}
 	}
 }

@@ -100,14 +100,15 @@ public class GameTests : Play {
 		Near(45, Turned("arm/handle"), 0.6f);
 		Assert.False(Obj("arm").GetComponent<AudioSource>().isPlaying);
 		Assert.Equal(1, Count("sound armMotor"));
-		float most = 0, least = 360;
-		for (int i = 0; i < 240; i++) {
+		// Arm2 starts at 0, so its return crosses the wrap to 360.
+		float most = 0, least = 0;
+		for (int i = 0; i < 300; i++) {
 			Engine.Frame();
-			most = Math.Max(most, Turned("arm2/handle"));
-			least = Math.Min(least, Turned("arm2/handle"));
+			most = Math.Max(most, Mathf.DeltaAngle(0, Turned("arm2/handle")));
+			least = Math.Min(least, Mathf.DeltaAngle(0, Turned("arm2/handle")));
 		}
 		Assert.InRange(most, 60, 61);
-		Assert.InRange(least, 9, 10);
+		Assert.InRange(least, -1, 0);
 	}
 
 	[Fact]
@@ -285,6 +286,9 @@ public class GameTests : Play {
 		Assert.True(moving[0].localPosition.y < top);
 		Do("hit Push");
 		Near(2, Ball.velocity.x);
+		// Ramp2 swings out 40 degrees and back past its start at 0 in 4 s, then out again.
+		Do("wait 3");
+		Near(32, moving[5].localEulerAngles.z, 1);
 	}
 
 	[Fact]
