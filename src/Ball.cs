@@ -9,15 +9,18 @@ public class Ball : MonoBehaviour {
 		game = GameObject.Find("Game").GetComponent<Game>();
 	}
 	
-	void OnCollisionEnter(Collision col)
-	{
-		// The countdown advances only on collisions, by that frame's deltaTime, not every frame.
+	void Update () {
+		// The countdown runs on frame time, so reports come at most once per 0.2 s.
 		if(timeOut >=0){
 			timeOut -= Time.deltaTime;
 		}
+	}
+	
+	void OnCollisionEnter(Collision col)
+	{
 		if(col.collider.name.Equals("block") || col.collider.name.Equals("circle"))
 		{
-			// After a report, further contacts must drain 0.2 s of frame time first.
+			// After a report, further contacts go unreported for 0.2 s.
 			if(timeOut < 0){
 				timeOut = 0.2f;
 				game.Collide();

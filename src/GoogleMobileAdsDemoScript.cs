@@ -25,6 +25,12 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		RequestInterstitial();
 	}
 
+	// An interstitial that was never shown and closed is released with its scene.
+	private void OnDestroy()
+	{
+		interstitial.Destroy();
+	}
+
 	private void RequestBanner()
 	{
 		string adUnitId = string.Empty;

@@ -118,6 +118,10 @@ public class TopButton : MonoBehaviour {
 					pausePressed();
 				}
 			}
+			else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
+				// A touch that slid off or was cancelled only clears the highlight.
+				tex.color = off;
+			}
 		}
 	}
 }

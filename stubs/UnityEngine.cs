@@ -297,6 +297,9 @@ namespace UnityEngine {
 		// The old scene goes, with its coroutines; scene index is built in its place.
 		public static void LoadScene (int index) {
 			pendingScene = -1;
+			foreach (MonoBehaviour b in objects.SelectMany(g => g.GetComponents<MonoBehaviour>()))
+				if (b.awoken)
+					Call(b, "OnDestroy");
 			foreach (GameObject g in objects) {
 				g.destroyed = true;
 				foreach (Component c in g.components)

@@ -11,7 +11,8 @@ namespace UnityEngine {
 
 	public enum TouchPhase {
 		Began,
-		Ended
+		Ended,
+		Canceled
 	}
 
 	public struct Touch {

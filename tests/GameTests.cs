@@ -148,26 +148,24 @@ public class GameTests : Play {
 	[Fact]
 	public void ReleasedBallClinksOnBlocksWithPitchFromSpeed () {
 		Level();
-		Do("key A down", "key A up");
-		for (int i = 0; i < 16; i++)
-			Do("hit Push", "hit block");
+		Do("key A down", "key A up", "hit Push", "hit block");
 		Assert.Equal(1, Clinks());
 		Near(0.25f + 2 / 3f, ClinkPitch());
 	}
 
 	[Fact]
-	public void ClinkNeedsAReleasedBallAndItsPitchStaysWithinLimits () {
+	public void ClinkNeedsAReleasedBallAndWaitsAndItsPitchStaysWithinLimits () {
 		Level();
-		for (int i = 0; i < 16; i++)
-			Do("hit block");
+		Do("hit block");
 		Assert.Equal(0, Clinks());
-		Do("key A down", "key A up");
-		for (int i = 0; i < 13; i++)
-			Do("hit block");
+		// Released, but 9 frames after the last report: unreported, and the ball stops there.
+		Do("key A down", "key A up", "wait 0.1", "hit block");
+		Assert.Equal(0, Clinks());
+		// 13 frames after that report, from rest.
+		Do("wait 0.05", "hit block");
 		Assert.Equal(1, Clinks());
 		Assert.Equal(0.5f, ClinkPitch());
-		for (int i = 0; i < 13; i++)
-			Do("hit Push", "hit Push", "hit block");
+		Do("wait 0.2", "hit Push", "hit Push", "hit block");
 		Assert.Equal(2, Clinks());
 		Assert.Equal(1.25f, ClinkPitch());
 	}
